@@ -103,6 +103,7 @@ public class JobTests
         Until(() => enemy.GetComponent<Health>().health == 2);
         Assert.Equal((Color.red, 0), (enemy.GetComponent<SpriteRenderer>().color, Count("Bullet")));
         Play("0.3", "G 1.1", "G");
+        GameObject.Instantiate(Find("Bullet"), default, default);
         Until(() => enemy == null);
         Assert.True(Text("Kills") == "Убийств:1" && enemy.transform.localScale.x > 1.5f && Find("Explosion") != null);
     }

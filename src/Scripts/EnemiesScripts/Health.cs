@@ -20,7 +20,7 @@ public class Health : MonoBehaviour
             health--;
             Destroy(other.gameObject);
             StartCoroutine(FlashRed());
-            if(health <= 0)
+            if(health == 0)
             {
                 killCheck.AddKill();
                 StartCoroutine(DeathEffect());
