@@ -1,4 +1,4 @@
-// A test a job of ../shared/JOBS.md, with its rules: the example's scenes, played with its input.
+// The game played through the example's scenes and input: a test a feature, with its rules.
 using System;
 using System.IO;
 using System.Linq;
@@ -8,11 +8,11 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-public class JobTests
+public class GameTests
 {
     int loaded = -1;
 
-    public JobTests()
+    public GameTests()
     {
         PlayerPrefs.path = Path.GetTempFileName();
         Time.timeScale = 1f;
