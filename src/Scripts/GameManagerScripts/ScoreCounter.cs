@@ -10,14 +10,14 @@ public class ScoreCounter : MonoBehaviour
         scoreText = GetComponent<TextMeshProUGUI>();
         scoreText.text = "0";
 
-        UpdateKillsDisplay();
+        UpdateScoreDisplay();
     }
     public void AddScore()
     {
         score++;
         scoreText.text = score.ToString();
     }
-    void UpdateKillsDisplay()
+    void UpdateScoreDisplay()
     {
 
         scoreText.text = $"{score}";
