@@ -10,7 +10,7 @@ public class ResetProgress : MonoBehaviour
     {
         PlayerPrefs.DeleteKey("BestScore");
 
-        bestScoreText.text = $"Рекорд: {PlayerPrefs.GetInt("BestScore"),0}";
+        bestScoreText.text = $"Рекорд: {PlayerPrefs.GetInt("BestScore")}";
     }
 
     public void ResetVolumeSettings()
